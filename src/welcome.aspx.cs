@@ -1,0 +1,18 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using DevExpress.Web.ASPxEditors;
+using DevExpress.Web.ASPxGridView;
+
+public partial class management_welcome : System.Web.UI.Page, ICallbackEventHandler
+{    
+    /// <summary>
+    /// Second half of the ICallbackEventHandler contract; ASP.NET calls this after
+    /// RaiseCallbackEvent.
+    /// </summary>
+    string System.Web.UI.ICallbackEventHandler.GetCallbackResult()
+    {
+        // The browser's callback handler receives this string as its result.
+        return data;
+    }
+}
