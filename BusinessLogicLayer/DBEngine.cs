@@ -1,5 +1,8 @@
+using System;
 using System.Configuration;
 using System.Data;
+using System.IO;
+using System.Web;
 using BusinessLogicLayer.EmailAccounts;
 using MySqlConnector;
 
@@ -14,18 +17,14 @@ namespace BusinessLogicLayer
             this.connection = string.IsNullOrEmpty(connection) ? ConfigurationManager.AppSettings["DBConnectionDefault"] : connection;
         }
 
-        // Runs a select whose values are handed in as @p0, @p1, ...
+        // A select with its values as @p0, @p1, ...
         public DataTable Select(string sql, params object[] values)
         {
-            using (MySqlConnection con = new MySqlConnection(connection))
-            using (MySqlCommand cmd = new MySqlCommand(sql, con))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                DataTable dt = new DataTable();
-                new MySqlDataAdapter(cmd).Fill(dt);
-                return dt;
-            }
+            MySqlDataAdapter adapter = new MySqlDataAdapter(sql, connection);
+            for (int i = 0; i < values.Length; i++) adapter.SelectCommand.Parameters.AddWithValue("@p" + i, values[i]);
+            DataTable dt = new DataTable();
+            adapter.Fill(dt);
+            return dt;
         }
 
         public DataTable GetDataTable(string table, string fields, string where)
@@ -41,6 +40,20 @@ namespace BusinessLogicLayer
         public bool SendReportSegNew(string message, string mailAdd, string attachmentname, string seg)
         {
             return EmailSender.Send(mailAdd, attachmentname, message);
+        }
+
+        // The user's group right on the page, or "N".
+        public void Call_CheckPageaccessebility(string url)
+        {
+            HttpContext context = HttpContext.Current;
+            if (context.Session["userid"] == null)
+            {
+                context.Response.Redirect("Login.aspx");
+                return;
+            }
+            DataTable dt = Select("select a.pga_access from tbl_master_pageaccess a join tbl_master_user u on u.user_group=a.pga_group where u.user_id=@p0 and a.pga_page=@p1",
+                context.Session["userid"], Path.GetFileName(new Uri(url).AbsolutePath));
+            context.Session["PageAccess"] = dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "N";
         }
     }
 }

@@ -7,13 +7,12 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <asp:SqlDataSource ID="dsCM" runat="server" ConnectionString="<%$ ConnectionStrings:broking %>" ProviderName="<%$ ConnectionStrings:broking.ProviderName %>"
-            SelectCommand="select cdslcm_id, cdslcm_name, cdslcm_address from tbl_master_cdslClearingMember where cdslcm_id=@id">
+        <asp:SqlDataSource ID="dsCM" runat="server" ConnectionString="<%$ AppSettings:DBConnectionDefault %>" ProviderName="MySqlConnector"
+            SelectCommand="select cdslcm_name, cdslcm_address from tbl_master_cdslClearingMember where cdslcm_id=@id">
             <SelectParameters><asp:QueryStringParameter Name="id" QueryStringField="id" /></SelectParameters>
         </asp:SqlDataSource>
         <asp:FormView ID="fvCM" DataSourceID="dsCM" runat="server">
             <ItemTemplate>
-                Clearing Member: <%# Eval("cdslcm_id") %><br />
                 Name: <%# Eval("cdslcm_name") %><br />
                 Address: <%# Eval("cdslcm_address") %>
             </ItemTemplate>

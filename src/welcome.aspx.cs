@@ -6,6 +6,15 @@ using DevExpress.Web.ASPxGridView;
 
 public partial class management_welcome : System.Web.UI.Page, ICallbackEventHandler
 {    
+    string data;
+
+    // Sign Off: ends the session and hands the browser the sign-in page's address.
+    void System.Web.UI.ICallbackEventHandler.RaiseCallbackEvent(string eventArgument)
+    {
+        Session.Abandon();
+        data = "Login.aspx";
+    }
+
     /// <summary>
     /// Second half of the ICallbackEventHandler contract; ASP.NET calls this after
     /// RaiseCallbackEvent.

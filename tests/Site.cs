@@ -1,31 +1,30 @@
+using System.IO.Compression;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 
-// A browser's side of the running site: keeps cookies, posts pages back with their hidden fields.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// A browser: keeps cookies, posts pages back with their hidden fields.
 public class Site
 {
-    public const string Root = "http://127.0.0.1:8080/";
-    readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(Root) };
+    readonly HttpClient http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8080/") };
     public string Url = "", Page = "";
 
-    public string Get(string url)
-    {
-        Url = url;
-        return Page = http.GetStringAsync(url).Result;
-    }
+    public string Get(string url) => Read(http.GetAsync(url).Result);
+
+    public string Post(params string[] fields) => Read(Send(fields));
 
     public HttpResponseMessage Send(params string[] fields)
     {
-        var form = Regex.Matches(Page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-            .ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        var form = Regex.Matches(Page, "hidden\" name=\"(.*?)\" id=\".*?\" value=\"(.*?)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
         for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
         return http.PostAsync(Url, new FormUrlEncodedContent(form)).Result;
     }
 
-    public string Post(params string[] fields)
+    string Read(HttpResponseMessage response)
     {
-        var response = Send(fields);
-        Url = response.RequestMessage!.RequestUri!.PathAndQuery.TrimStart('/');
+        Url = response.RequestMessage!.RequestUri!.PathAndQuery[1..];
         return Page = response.Content.ReadAsStringAsync().Result;
     }
 
@@ -35,5 +34,14 @@ public class Site
         site.Get("Login.aspx");
         site.Post("txtLoginId", login, "txtPassword", password, "btnLogin", "Sign In");
         return site;
+    }
+
+    // A file's text, PDF streams inflated.
+    public static string Text(HttpResponseMessage response)
+    {
+        var file = response.Content.ReadAsByteArrayAsync().Result;
+        var text = Encoding.Latin1.GetString(file);
+        return text + string.Concat(Regex.Matches(text, @"/Length (\d+)/Filter/FlateDecode>>stream\n").Select(m =>
+            new StreamReader(new ZLibStream(new MemoryStream(file, m.Index + m.Length, int.Parse(m.Groups[1].Value)), CompressionMode.Decompress)).ReadToEnd()));
     }
 }
