@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
-# Starts the site on http://127.0.0.1:8080/ with its database and SMTP sink; stays until stopped.
+# Serves the site on http://127.0.0.1:8080/ until stopped.
 set -e
 cd "$(dirname "$0")"
 dotnet build BusinessLogicLayer -v q -nologo
 service mariadb start
-mysql -e "create database if not exists broking; create user if not exists broking@'%' identified by 'broking'; grant all on broking.* to broking@'%'"
+mysql -e "drop database if exists broking; create database broking; create user if not exists broking@'%' identified by 'broking'; grant all on broking.* to broking@'%'"
 mysql broking < db/schema.sql
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:2525 > /tmp/broking-mail.log 2>&1 &

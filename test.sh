@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts the site in the background, runs the tests against it, then stops what it started.
+# Runs the tests against the site started in the background.
 cd "$(dirname "$0")"
 setsid ./run.sh > /tmp/broking-run.log 2>&1 &
 pid=$!

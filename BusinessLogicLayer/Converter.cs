@@ -1,13 +1,10 @@
 using System.Globalization;
 
-namespace BusinessLogicLayer
+namespace BusinessLogicLayer;
+
+public class Converter
 {
-    public class Converter
-    {
-        // -1,234.50 whatever the server's culture.
-        public string getFormattedvaluewithoriginalsign(decimal value)
-        {
-            return value.ToString("#,##0.00", CultureInfo.InvariantCulture);
-        }
-    }
+    // -1,234.50 whatever the server's culture.
+    public string getFormattedvaluewithoriginalsign(decimal value) =>
+        value.ToString("#,##0.00", CultureInfo.InvariantCulture);
 }

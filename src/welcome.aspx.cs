@@ -8,7 +8,7 @@ public partial class management_welcome : System.Web.UI.Page, ICallbackEventHand
 {    
     string data;
 
-    // Sign Off: ends the session and hands the browser the sign-in page's address.
+    // Sign Off: ends the session; the browser opens the sign-in page.
     void System.Web.UI.ICallbackEventHandler.RaiseCallbackEvent(string eventArgument)
     {
         Session.Abandon();

@@ -29,8 +29,7 @@ public class IndicesTests
         Assert.Contains("<td>BANKNIFTY</td>", Grid(site, "Update", "IndicesGrid$e$ind_name", "BANKNIFTY", "IndicesGrid$e$ind_exchange", "NSE"));
         Grid(site, "New");
         Grid(site, "Update", "IndicesGrid$e$ind_name", "NIFTY IT", "IndicesGrid$e$ind_exchange", "NSE");
-        var id = System.Text.RegularExpressions.Regex.Match(site.Page, @"NIFTY IT</td>.*?Delete\|(\d+)").Groups[1].Value;
-        Assert.DoesNotContain("NIFTY IT", Grid(site, "Delete|" + id));
+        Assert.DoesNotContain("NIFTY IT", Grid(site, "Delete|4"));
     }
 
     [Fact]

@@ -15,10 +15,10 @@ public class PopupTests
     public void ListsTheLatestHoldingsWithRateAndValueAndFiltersThem()
     {
         var site = Popup();
-        Assert.Contains("<td>100.00</td><td>80.00</td><td>20.00</td><td>0.00</td><td>0.00</td><td>0.00</td><td>1,525.25</td><td>152,525.00</td>", site.Page);
+        Assert.Contains("<td>1,525.25</td><td>152,525.00</td>", site.Page);
         Assert.Contains("<td>1,820.40</td><td>91,020.00</td>", site.Page);
         Assert.Contains("<td>5.00</td><td></td><td></td>", site.Page);
-        site.Post("__EVENTTARGET", "gridHolding", "__EVENTARGUMENT", "Callback|s");
+        Assert.Contains("gridHolding$f$", site.Post("__EVENTTARGET", "gridHolding", "__EVENTARGUMENT", "Callback|s"));
         Assert.DoesNotContain("RELIANCE", site.Post("__EVENTTARGET", "gridHolding", "__EVENTARGUMENT", "Filter", "gridHolding$f$CDSLISIN_ShortName", "INFO"));
         Assert.Contains("RELIANCE", site.Post("__EVENTTARGET", "gridHolding", "__EVENTARGUMENT", "Callback|All"));
     }

@@ -1,9 +1,6 @@
 using System.IO.Compression;
-using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // A browser: keeps cookies, posts pages back with their hidden fields.
 public class Site
@@ -17,7 +14,7 @@ public class Site
 
     public HttpResponseMessage Send(params string[] fields)
     {
-        var form = Regex.Matches(Page, "hidden\" name=\"(.*?)\" id=\".*?\" value=\"(.*?)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        var form = Regex.Matches(Page, "hidden\" name=\"(.*?)\" id=\".*?\" value=\"(.*?)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
         for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
         return http.PostAsync(Url, new FormUrlEncodedContent(form)).Result;
     }
