@@ -316,7 +316,6 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
                 {
                     string message = mailAdd.ToString();
                     string attachmentname = "CDSL Holding Value";
-                    mailAdd = "";
                     m_strmessage = "";
 
                     if (oDBEngine.SendReportSegNew(message, Finaluser[iV].ToString(), attachmentname, Request.QueryString["seg"].ToString()))  //----For all unit user

@@ -32,7 +32,7 @@ public class PopupTests
         Assert.Contains("Mailid Not found..", Send("rbRspctvClient", "1201090000067890"));
         Assert.Equal("0|User~asha.mehta@example.com,ravi.shah@example.com", Popup().Post("__CALLBACKID", "__Page", "__CALLBACKPARAM", "User~asha.mehta@example.com;Asha,ravi.shah@example.com;Ravi"));
         Assert.Contains("MailsendT();", Send("rbClientUser"));
-        Assert.Contains("To: ravi.shah@example.com", Mails());
+        Assert.Contains("Total Value Of Holding", Mails().Split("END MESSAGE").Last(m => m.Contains("To: ravi.shah@example.com")));
     }
 
     [Fact]
