@@ -22,8 +22,8 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
     DataView dv1 = new DataView();
     Converter oconverter = new Converter();
     static DataTable dt1 = new DataTable();
-    static String User;
-    static decimal VALUE_Sum;
+    String User { get { return (String)Session["User"]; } set { Session["User"] = value; } }
+    decimal VALUE_Sum;
     Converter objConverter = new Converter();
     DBEngine oDBEngine = new DBEngine(System.Configuration.ConfigurationSettings.AppSettings["DBConnectionDefault"]);
     protected void Page_Load(object sender, EventArgs e)

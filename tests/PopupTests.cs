@@ -7,7 +7,7 @@ public class PopupTests
         return site;
     }
 
-    static string Send(string choice, string BOID = "1201090000012345") => Popup(BOID).Post("SendTo", choice, "Button1", "Send");
+    static string Send(string choice, Site site = null) => (site ?? Popup()).Post("SendTo", choice, "Button1", "Send");
 
     static string Mails() => File.ReadAllText("/tmp/broking-mail.log");
 
@@ -29,9 +29,11 @@ public class PopupTests
         Assert.Contains("MailsendT();", Send("rbRspctvClient"));
         Assert.Contains("To: kiran.rao@example.com", Mails());
         Assert.Contains("Total Value Of Holding: </td>", Mails());
-        Assert.Contains("Mailid Not found..", Send("rbRspctvClient", "1201090000067890"));
-        Assert.Equal("0|User~asha.mehta@example.com,ravi.shah@example.com", Popup().Post("__CALLBACKID", "__Page", "__CALLBACKPARAM", "User~asha.mehta@example.com;Asha,ravi.shah@example.com;Ravi"));
-        Assert.Contains("MailsendT();", Send("rbClientUser"));
+        Assert.Contains("Mailid Not found..", Send("rbRspctvClient", Popup("1201090000067890")));
+        var site = Popup();
+        Assert.Equal("0|User~asha.mehta@example.com,ravi.shah@example.com", Site.Text(site.Send("__CALLBACKID", "__Page", "__CALLBACKPARAM", "User~asha.mehta@example.com;Asha,ravi.shah@example.com;Ravi")));
+        Assert.DoesNotContain("MailsendT();", Send("rbClientUser"));
+        Assert.Contains("MailsendT();", Send("rbClientUser", site));
         Assert.Contains("Total Value Of Holding", Mails().Split("END MESSAGE").Last(m => m.Contains("To: ravi.shah@example.com")));
     }
 
