@@ -61,9 +61,7 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
 
     void System.Web.UI.ICallbackEventHandler.RaiseCallbackEvent(string eventArgument)
     {
-        string onActiveGroup = eventArgument.ToString();
-
-        string[] FinalValues1 = onActiveGroup.Split('~');
+        string[] FinalValues1 = eventArgument.Split('~');
         string[] FinalValues = FinalValues1[1].Split(',');
         string String = "", String1 = "";
         #region For Selections
@@ -262,7 +260,7 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
         }
         #region Total VALUE
         //======================Value======================================================//
-        if (this.ViewState["ISINVAlue"] != null && this.ViewState["ISINVAlue"].ToString().ToString().Length > 0)
+        if (this.ViewState["ISINVAlue"] != null && this.ViewState["ISINVAlue"].ToString().Length > 0)
         {
             //=========For Value=================//
             m_strmessage = m_strmessage + "<tr><td>Total Value Of Holding: </td><td>&nbsp;</td><td>&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;</td><td align=\"right\">&nbsp;" + objConverter.getFormattedvaluewithoriginalsign(Convert.ToDecimal(this.ViewState["ISINVAlue"].ToString())) + "</td></tr>";
@@ -274,8 +272,7 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
         if (rbRspctvClient.Checked == true)
             {
                 DataTable dt = oDBEngine.GetDataTable(" tbl_master_email  ", "  * ", "eml_cntId='" + Request.QueryString["BOID"].ToString().Replace("'", "''") + "'");
-                string message = null;
-                message = m_strmessage.ToString();
+                string message = m_strmessage;
                 string attachmentname = "CDSL Holding Value";
                 string id = Request.QueryString["BOID"].ToString();
                 for (int iV = 0; iV < dt.Rows.Count; iV++)
@@ -283,7 +280,7 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
                     mailAdd = dt.Rows[iV]["eml_email"].ToString().Trim();
                     if (mailAdd.Length > 0)
                     {
-                        if (oDBEngine.SendReportBrNew(message, mailAdd.ToString(), attachmentname, id, Request.QueryString["seg"].ToString()))
+                        if (oDBEngine.SendReportBrNew(message, mailAdd, attachmentname, id, Request.QueryString["seg"].ToString()))
                         {
                             this.Page.ClientScript.RegisterStartupScript(GetType(), "jscript78", "<script>ForFilterOff();</script>");
                             this.Page.ClientScript.RegisterStartupScript(GetType(), "jscript6", "<script>MailsendT();</script>");
@@ -311,14 +308,14 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
             m_strmessage = "";
             if (!string.IsNullOrEmpty(User))
             {
-                Finaluser = User.ToString().Split(',');
+                Finaluser = User.Split(',');
                 for (int iV = 0; iV < Finaluser.Length; iV++)
                 {
-                    string message = mailAdd.ToString();
+                    string message = mailAdd;
                     string attachmentname = "CDSL Holding Value";
                     m_strmessage = "";
 
-                    if (oDBEngine.SendReportSegNew(message, Finaluser[iV].ToString(), attachmentname, Request.QueryString["seg"].ToString()))  //----For all unit user
+                    if (oDBEngine.SendReportSegNew(message, Finaluser[iV], attachmentname, Request.QueryString["seg"].ToString()))  //----For all unit user
                     {
                         this.Page.ClientScript.RegisterStartupScript(GetType(), "jscript78", "<script>ForFilterOff();</script>");
                         this.Page.ClientScript.RegisterStartupScript(GetType(), "jscript6", "<script>MailsendT();</script>");

@@ -78,7 +78,7 @@ public partial class management_indices : System.Web.UI.Page
             {
                 DevExpress.Web.ASPxGridView.Rendering.GridViewCommandColumnButtonControl button = commandCell.Controls[i] as DevExpress.Web.ASPxGridView.Rendering.GridViewCommandColumnButtonControl;
                 if (button == null) return;
-                DevExpress.Web.ASPxClasses.Internal.InternalHyperLink hyperLink = button.Controls[0] as DevExpress.Web.ASPxClasses.Internal.InternalHyperLink; ;
+                DevExpress.Web.ASPxClasses.Internal.InternalHyperLink hyperLink = button.Controls[0] as DevExpress.Web.ASPxClasses.Internal.InternalHyperLink;
                 if (hyperLink.Text == "Delete")
                 {
                     if (Session["PageAccess"].ToString() == "DelAdd" || Session["PageAccess"].ToString() == "Delete" || Session["PageAccess"].ToString() == "All")
