@@ -63,7 +63,7 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
     {
         string[] FinalValues1 = eventArgument.Split('~');
         string[] FinalValues = FinalValues1[1].Split(',');
-        string String = "", String1 = "";
+        string ids = "", idsWithNames = "";
         #region For Selections
         for (int ij = 0; ij < FinalValues.Length; ij++)
         {
@@ -71,15 +71,15 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
             if (FinalValues1[0] != "Clients")
             {
                 string[] FinalValues11 = FinalValues[ij].Split(';');
-                if (String == "")
+                if (ids == "")
                 {
-                    String = FinalValues11[0];
-                    String1 = FinalValues11[0] + ';' + FinalValues11[1];
+                    ids = FinalValues11[0];
+                    idsWithNames = FinalValues11[0] + ';' + FinalValues11[1];
                 }
                 else
                 {
-                    String = String + "," + FinalValues11[0];
-                    String1 = String1 + "," + FinalValues11[0] + ';' + FinalValues11[1];
+                    ids = ids + "," + FinalValues11[0];
+                    idsWithNames = idsWithNames + "," + FinalValues11[0] + ';' + FinalValues11[1];
                 }
             }
             else
@@ -89,28 +89,28 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
 
                 string[] BranchIds = id1.Split('-');
 
-                if (String == "")
+                if (ids == "")
                 {
                     if (FinalValues1[0] == "User")
                     {
-                        String = BranchIds[0];
+                        ids = BranchIds[0];
                     }
                     else
                     {
-                        String = "'" + BranchIds[0] + "'";
-                        String1 = "'" + BranchIds[0] + "';" + FinalValues2[1];
+                        ids = "'" + BranchIds[0] + "'";
+                        idsWithNames = "'" + BranchIds[0] + "';" + FinalValues2[1];
                     }
                 }
                 else
                 {
                     if (FinalValues1[0] == "User")
                     {
-                        String = String + "," + BranchIds[0];
+                        ids = ids + "," + BranchIds[0];
                     }
                     else
                     {
-                        String = String + ",'" + BranchIds[0] + "'";
-                        String1 = String1 + ",'" + BranchIds[0] + "';" + FinalValues2[1];
+                        ids = ids + ",'" + BranchIds[0] + "'";
+                        idsWithNames = idsWithNames + ",'" + BranchIds[0] + "';" + FinalValues2[1];
 
                     }
 
@@ -124,25 +124,25 @@ public partial class management_FrmCDSL_ShowClientHolding_popup : System.Web.UI.
 
         #region Clients
         if (FinalValues1[0] == "Clients")
-            data = "Clients~" + String ;
+            data = "Clients~" + ids ;
         #endregion
 
         #region Group
         if (FinalValues1[0] == "Group")
-            data = "Group~" + String ;
+            data = "Group~" + ids ;
         #endregion
 
         #region Branch
         if (FinalValues1[0] == "Branch")
-            data = "Branch~" + String ;
+            data = "Branch~" + ids ;
         #endregion
 
         #region User
         if (FinalValues1[0] == "User")
         {
-            User = String; //++ Hidden wn Use for User Selection  +++//
+            User = ids; //++ Hidden wn Use for User Selection  +++//
 
-            data = "User~" + String;
+            data = "User~" + ids;
         }
         #endregion
     }
